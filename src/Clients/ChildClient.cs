@@ -1,0 +1,106 @@
+using System;
+using RestSharp;
+using Serilog;
+using SchoolRestClients.Cache;
+using SchoolRestClients.Models;
+
+namespace SchoolRestClients.Clients
+{
+    /// <summary>
+    /// Pupil lookups and card locking, sharing one minute-long profile cache per instance.
+    /// </summary>
+    public class ChildClient : ClientBase, IChildClient
+    {
+        private const string LockCardRoute = "iiko/customer/{0}/card/lock/";
+        private const string GetChildRoute = "iiko/customer/{0}/";
+
+        private readonly ChildCache ChildCache;
+
+        public ChildClient(string baseUrl, string token, ILogger logger) : base(baseUrl, token, logger)
+        {
+            ChildCache = new ChildCache();
+        }
+
+        public bool LockCard(Guid customerId)
+        {
+            try
+            {
+                var request = new RestRequest()
+                {
+                    Resource = string.Format(LockCardRoute, customerId.ToString()),
+                    Method = Method.Post,
+                };
+                // Blocks on the async call; an HTTP error does not throw here, so Data may be
+                // null.
+                var response = RestClient.ExecuteAsync<Child>(request).Result;
+                var resultData = response.Data;
+                // Caches the profile returned by the lock call so the next GetChild sees the
+                // blocked card without a round trip.
+                ChildCache.Set(resultData, customerId);
+                // True means the request completed without an exception, not that the server
+                // accepted the lock.
+                return true;
+            }
+            catch (Exception e)
+            {
+                Logger.Error(e, e.Message);
+                return false;
+            }
+        }
+
+        public Child GetChild(Guid customerId) //получение информации о ребенке
+        {
+            // Cache hit avoids a server call for up to sixty seconds.
+            var cachedChild = ChildCache.Get(customerId);
+            var result = cachedChild ?? GetChildFromServer(customerId);
+            if (result != null)
+            {
+                // Re-setting a cached hit restarts its sixty-second lifetime, so a pupil queried
+                // often may stay cached indefinitely.
+                ChildCache.Set(result, customerId);
+            }
+            else
+            {
+                // Thrown only when the server call failed or returned no data; the cause is logged
+                // in GetChildFromServer.
+                throw new Exception("can't recive child");
+            }
+
+            return result;
+        }
+
+        private Child GetChildFromServer(Guid customerId) //получение информации о ребенке
+        {
+            try
+            {
+                var request = new RestRequest()
+                {
+                    Resource = string.Format(GetChildRoute, customerId.ToString()),
+                    Method = Method.Get,
+                };
+
+                var response = RestClient.ExecuteAsync<Child>(request).Result;
+
+                Child result;
+                // Only transport and deserialization errors set ErrorException; a non-success
+                // status with an empty body yields null Data.
+                if (response.ErrorException == null)
+                {
+                    result = response.Data;
+                }
+                else
+                {
+                    throw response.ErrorException;
+                }
+
+                return result;
+            }
+            catch (Exception e)
+            {
+                Logger.Error(e, e.Message);
+                // Null tells GetChild to throw; the original error is only in the log.
+                return null;
+            }
+        }
+    }
+}
