@@ -32,7 +32,7 @@ namespace SchoolRestClients.Clients
                     Method = Method.Put,
                 };
                 // The name argument becomes the content type of the raw JSON body.
-                request.AddParameter("application/json; charset=utf-8",
+                request.AddParameter("application/json",
                     JsonConvert.SerializeObject(storesList),
                     ParameterType.RequestBody);
                 var response = RestClient.ExecuteAsync(request).Result;

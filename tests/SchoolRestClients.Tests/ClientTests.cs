@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using IikoServerClients.Models;
 using SchoolRestClients.Clients;
 using SchoolRestClients.Enums;
 using SchoolRestClients.Models;
@@ -84,6 +85,22 @@ namespace SchoolRestClients.Tests
 
             StandIn.Service.App.StopAsync().Wait();
             Assert.False(client.SetActiveStatus());
+        }
+
+        [Fact]
+        public void SendStores_ReplacesTheStoreList()
+        {
+            var client = new StoreClient(StandIn.BaseUrl, StandIn.Token, Logger.None);
+            var stores = new List<Store>
+            {
+                new Store { IikoId = "store-1", Name = "Kitchen" },
+                new Store { IikoId = "store-2", Name = "Buffet" },
+            };
+
+            Assert.True(client.SendStores(stores));
+            Assert.Equal(2, StandIn.Service.Stores.Count);
+            Assert.Equal("store-2", (string)StandIn.Service.Stores[1]!["iiko_id"]!);
+            Assert.Equal("Buffet", (string)StandIn.Service.Stores[1]!["name"]!);
         }
     }
 }
