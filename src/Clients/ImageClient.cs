@@ -98,8 +98,8 @@ namespace SchoolRestClients.Clients
             // Throws for a null or relative URL; the exception is caught and logged by
             // CachingFile.
             var uri = new Uri(url);
-            // Port, query string and fragment are dropped; only scheme, host and path are used.
-            var baseUrl = uri.Scheme + "://" + uri.Host;
+            // Query string and fragment are dropped; only scheme, host, port and path are used.
+            var baseUrl = uri.GetLeftPart(UriPartial.Authority);
             var resource = uri.LocalPath;
 
             //client
