@@ -11,23 +11,7 @@ namespace SchoolRestClients.Tests
     public class ImageClientTests
     {
         [Fact]
-        public void GetImagePath_HandsOutCachedPhoto_UnlessHeldOpen()
-        {
-            var folder = Directory.CreateTempSubdirectory().FullName;
-            var cached = Path.Combine(folder, "ImageCache", "anna.png");
-            Directory.CreateDirectory(Path.GetDirectoryName(cached)!);
-            File.WriteAllBytes(cached, new byte[] { 1, 2, 3 });
-            var client = new ImageClient(folder, Logger.None);
-
-            Assert.Equal(cached, client.GetImagePath("http://127.0.0.1:1/api/photos/anna.png"));
-            using (File.OpenRead(cached))
-            {
-                Assert.Null(client.GetImagePath("http://127.0.0.1:1/api/photos/anna.png"));
-            }
-        }
-
-        [Fact]
-        public void GetImagePath_DownloadsOnFirstCall_HandsOutPathOnSecond()
+        public void GetImagePath_DownloadsOnFirstCall_HandsOutPathOnSecond_UnlessHeldOpen()
         {
             using var standIn = new StandIn();
             var photo = new byte[] { 137, 80, 78, 71, 1, 2, 3 };
@@ -41,6 +25,10 @@ namespace SchoolRestClients.Tests
             var cached = Path.Combine(folder, "ImageCache", "anna.png");
             Assert.Equal(photo, File.ReadAllBytes(cached));
             Assert.Equal(cached, client.GetImagePath(url));
+            using (File.OpenRead(cached))
+            {
+                Assert.Null(client.GetImagePath(url));
+            }
 
             client.CachingFile("photos/anna.png");
             Assert.Contains(sink.Events, e => e.Level == LogEventLevel.Error);
