@@ -30,15 +30,19 @@ namespace SchoolRestClients.Clients
                     Resource = string.Format(LockCardRoute, customerId.ToString()),
                     Method = Method.Post,
                 };
-                // Blocks on the async call; an HTTP error does not throw here, so Data may be
-                // null.
+                // Blocks on the async call; an error status or an unreadable body is thrown here,
+                // so a refused lock is neither cached nor reported as done.
                 var response = RestClient.ExecuteAsync<Child>(request).Result;
+                if (response.ErrorException != null)
+                {
+                    throw response.ErrorException;
+                }
+
                 var resultData = response.Data;
                 // Caches the profile returned by the lock call so the next GetChild sees the
                 // blocked card without a round trip.
                 ChildCache.Set(resultData, customerId);
-                // True means the request completed without an exception, not that the server
-                // accepted the lock.
+                // True means the server accepted the lock.
                 return true;
             }
             catch (Exception e)

@@ -38,7 +38,7 @@ namespace SchoolRestClients.Tests
         }
 
         [Fact]
-        public void LockCard_BlocksCard_AndCachesTheBlockedProfile()
+        public void LockCard_BlocksCard_AndCachesTheBlockedProfile_FalseForUnknownPupil()
         {
             var client = new ChildClient(StandIn.BaseUrl, StandIn.Token, Logger.None);
 
@@ -47,6 +47,8 @@ namespace SchoolRestClients.Tests
 
             StandIn.Service.Customers.Remove(StandIn.Anna);
             Assert.True(client.GetChild(StandIn.Anna).CardBlocked);
+
+            Assert.False(client.LockCard(Guid.NewGuid()));
         }
 
         [Fact]
