@@ -59,9 +59,12 @@ namespace SchoolRestClients.Clients
             var result = cachedChild ?? GetChildFromServer(customerId);
             if (result != null)
             {
-                // Re-setting a cached hit restarts its sixty-second lifetime, so a pupil queried
-                // often may stay cached indefinitely.
-                ChildCache.Set(result, customerId);
+                // Only a profile fetched from the server is cached, so a hit keeps its original
+                // sixty-second lifetime.
+                if (cachedChild == null)
+                {
+                    ChildCache.Set(result, customerId);
+                }
             }
             else
             {
