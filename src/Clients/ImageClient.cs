@@ -98,19 +98,18 @@ namespace SchoolRestClients.Clients
             // Throws for a null or relative URL; the exception is caught and logged by
             // CachingFile.
             var uri = new Uri(url);
-            // Query string and fragment are dropped; only scheme, host, port and path are used.
+            // Only the fragment is dropped; scheme, host, port, path and query are used.
             var baseUrl = uri.GetLeftPart(UriPartial.Authority);
-            var resource = uri.LocalPath;
+            var resource = uri.PathAndQuery;
 
             //client
-            var client = new RestClient(baseUrl);
+            using var client = new RestClient(baseUrl);
             var fileBytes = client
                 .DownloadDataAsync(new RestRequest(resource) { Timeout = Consts.ImageClientTimeOut })
                 .Result;
             // A failed download throws before this line, so no partial file is written by this
             // method.
             File.WriteAllBytes(filePath, fileBytes);
-            client.Dispose();
         }
 
         /// <summary>
