@@ -104,12 +104,17 @@ namespace SchoolRestClients.Clients
 
             //client
             using var client = new RestClient(baseUrl);
-            var fileBytes = client
-                .DownloadDataAsync(new RestRequest(resource) { Timeout = Consts.ImageClientTimeOut })
+            var response = client
+                .ExecuteAsync(new RestRequest(resource) { Timeout = Consts.ImageClientTimeOut })
                 .Result;
-            // A failed download throws before this line, so no partial file is written by this
-            // method.
-            File.WriteAllBytes(filePath, fileBytes);
+            // A failed download or an error status throws before the write, so no partial or
+            // empty file is written by this method.
+            if (response.ErrorException != null)
+            {
+                throw response.ErrorException;
+            }
+
+            File.WriteAllBytes(filePath, response.RawBytes);
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace SchoolRestClients.Tests
     public class ImageClientTests
     {
         [Fact]
-        public void GetImagePath_DownloadsOnFirstCall_HandsOutPathOnSecond_UnlessHeldOpen()
+        public void GetImagePath_DownloadsOnFirstCall_HandsOutPathOnSecond_UnlessHeldOpen_CachesNoMissingPhoto()
         {
             using var standIn = new StandIn();
             var photo = new byte[] { 137, 80, 78, 71, 1, 2, 3 };
@@ -29,6 +29,9 @@ namespace SchoolRestClients.Tests
             {
                 Assert.Null(client.GetImagePath(url));
             }
+
+            Assert.Null(client.GetImagePath(standIn.BaseUrl + "photos/missing.png"));
+            Assert.False(File.Exists(Path.Combine(folder, "ImageCache", "missing.png")));
 
             client.CachingFile("photos/anna.png");
             Assert.Contains(sink.Events, e => e.Level == LogEventLevel.Error);
