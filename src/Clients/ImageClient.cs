@@ -61,7 +61,7 @@ namespace SchoolRestClients.Clients
             {
                 Logger.Information($"Download file from {url}");
                 // CreateDirectory also makes missing parent folders.
-                if (!Directory.Exists(Path.Combine(_cacheDirFullPath))) //если папки нет, создаем ее
+                if (!Directory.Exists(_cacheDirFullPath)) //если папки нет, создаем ее
                 {
                     Directory.CreateDirectory(_cacheDirFullPath);
                 }
@@ -85,7 +85,7 @@ namespace SchoolRestClients.Clients
             }
 
             var cachedFilePath = Path.Combine(_cacheDirFullPath, fileName);
-            if (!File.Exists(Path.Combine(cachedFilePath)))
+            if (!File.Exists(cachedFilePath))
             {
                 return null;
             }
@@ -102,7 +102,6 @@ namespace SchoolRestClients.Clients
             var baseUrl = uri.GetLeftPart(UriPartial.Authority);
             var resource = uri.PathAndQuery;
 
-            //client
             using var client = new RestClient(baseUrl);
             var response = client
                 .ExecuteAsync(new RestRequest(resource) { Timeout = Consts.ImageClientTimeOut })
