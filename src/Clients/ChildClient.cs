@@ -38,10 +38,9 @@ namespace SchoolRestClients.Clients
                     throw response.ErrorException;
                 }
 
-                var resultData = response.Data;
                 // Caches the profile returned by the lock call so the next GetChild sees the
                 // blocked card without a round trip.
-                ChildCache.Set(resultData, customerId);
+                ChildCache.Set(response.Data, customerId);
                 // True means the server accepted the lock.
                 return true;
             }
@@ -88,19 +87,14 @@ namespace SchoolRestClients.Clients
 
                 var response = RestClient.ExecuteAsync<Child>(request).Result;
 
-                Child result;
                 // Only transport and deserialization errors set ErrorException; a non-success
                 // status with an empty body yields null Data.
-                if (response.ErrorException == null)
-                {
-                    result = response.Data;
-                }
-                else
+                if (response.ErrorException != null)
                 {
                     throw response.ErrorException;
                 }
 
-                return result;
+                return response.Data;
             }
             catch (Exception e)
             {

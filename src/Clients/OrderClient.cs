@@ -40,17 +40,12 @@ namespace SchoolRestClients.Clients
                 // names and rules apply.
                 request.AddBody(JsonConvert.SerializeObject(ordersList), "application/json");
                 var response = RestClient.ExecuteAsync(request).Result;
-                bool result;
-                if (response.ErrorException == null)
-                {
-                    result = true;
-                }
-                else
+                if (response.ErrorException != null)
                 {
                     throw response.ErrorException;
                 }
 
-                return result;
+                return true;
             }
             catch (Exception e)
             {

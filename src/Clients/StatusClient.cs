@@ -29,17 +29,12 @@ namespace SchoolRestClients.Clients
                 };
 
                 var response = RestClient.ExecuteAsync(request).Result;
-                bool result;
-                if (response.ErrorException == null)
-                {
-                    result = true;
-                }
-                else
+                if (response.ErrorException != null)
                 {
                     throw response.ErrorException;
                 }
 
-                return result;
+                return true;
             }
             catch (Exception e)
             {

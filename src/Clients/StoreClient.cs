@@ -36,17 +36,12 @@ namespace SchoolRestClients.Clients
                     JsonConvert.SerializeObject(storesList),
                     ParameterType.RequestBody);
                 var response = RestClient.ExecuteAsync(request).Result;
-                bool result;
-                if (response.ErrorException == null)
-                {
-                    result = true;
-                }
-                else
+                if (response.ErrorException != null)
                 {
                     throw response.ErrorException;
                 }
 
-                return result;
+                return true;
             }
             catch (Exception e)
             {
